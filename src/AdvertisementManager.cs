@@ -133,7 +133,7 @@ public class AdvertisementManager : MonoBehaviour
 
     public void ShowOgury()
     {
-        
+        WPresage.AdToServe(handlerImpl);
     }
 
     public void ShowUnityAds(){

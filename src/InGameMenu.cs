@@ -185,11 +185,11 @@ public class InGameMenu : MonoBehaviour
 
     private void SaveCoin()
     {
-        // The session's coins are added to the stored total. Each call adds the full session count
-        // again.
+        // The session's coins are added to the stored total once, then the count starts again at 0.
         int initialCoinCount = PlayerPrefs.GetInt("Coin");
         initialCoinCount += PlayerFailSystem.coinCount;
         PlayerPrefs.SetInt("Coin", initialCoinCount);
+        PlayerFailSystem.coinCount = 0;
     }
 
     private void FixedUpdate()

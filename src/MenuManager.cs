@@ -556,9 +556,9 @@ public class MenuManager : MonoBehaviour {
 			tempMats[4]=(Resources.Load<Material>("Mats/" + clr.ToString()));
 			meshRend.materials = tempMats;
 
-			tempMats = transform.FindChild("parts").FindChild("tail gate").GetComponent<MeshRenderer>().materials;
+			tempMats = carModels[currentCar].transform.FindChild("parts").FindChild("tail gate").GetComponent<MeshRenderer>().materials;
 			tempMats[1]=(Resources.Load<Material>("Mats/" + clr.ToString()));
-			transform.FindChild("parts").FindChild("tail gate").GetComponent<MeshRenderer>().materials = tempMats;
+			carModels[currentCar].transform.FindChild("parts").FindChild("tail gate").GetComponent<MeshRenderer>().materials = tempMats;
 			
 			break;
 
@@ -581,9 +581,9 @@ public class MenuManager : MonoBehaviour {
 			tempMats[0]=(Resources.Load<Material>("Mats/" + clr.ToString()));
 			meshRend.materials = tempMats;
 			
-			tempMats = transform.FindChild("tail gate").GetComponent<MeshRenderer>().materials;
+			tempMats = carModels[currentCar].transform.FindChild("tail gate").GetComponent<MeshRenderer>().materials;
 			tempMats[0]=(Resources.Load<Material>("Mats/" + clr.ToString()));
-			transform.FindChild("tail gate").GetComponent<MeshRenderer>().materials = tempMats;
+			carModels[currentCar].transform.FindChild("tail gate").GetComponent<MeshRenderer>().materials = tempMats;
 			
 			break;
 
@@ -762,9 +762,9 @@ public class MenuManager : MonoBehaviour {
 			tempMats[0]=(Resources.Load<Material>("Mats/" + clr.ToString()));
 			meshRend.materials = tempMats;
 
-			tempMats = transform.FindChild("headlights").GetComponent<MeshRenderer>().materials;
+			tempMats = carModels[currentCar].transform.FindChild("headlights").GetComponent<MeshRenderer>().materials;
 			tempMats[1]=(Resources.Load<Material>("Mats/" + clr.ToString()));
-			transform.FindChild("headlights").GetComponent<MeshRenderer>().materials = tempMats;
+			carModels[currentCar].transform.FindChild("headlights").GetComponent<MeshRenderer>().materials = tempMats;
 			
 			break;
 
