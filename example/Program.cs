@@ -83,8 +83,13 @@ public static class Program
             default:
                 return Help;
         }
-        // The player goes on running frames after the input.
+        // The player goes on running frames after the input; a scene it loads gets its first frame.
+        int loads = Engine.Loads;
         Engine.Frame();
+        if (Engine.Loads != loads)
+        {
+            Engine.Frame();
+        }
         return refusal;
     }
 

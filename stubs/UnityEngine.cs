@@ -779,6 +779,7 @@ namespace UnityEngine
         internal static int frame;
 
         public static IReadOnlyList<string> Log => log;
+        public static int Loads { get; private set; }
         public static bool QuitRequested => quit;
         public static string SceneName => scenes[Application.loadedLevel].Key;
         public static IEnumerable<GameObject> Objects => objects.ToList();
@@ -904,6 +905,7 @@ namespace UnityEngine
         static void LoadNow(int index)
         {
             pendingLoad = null;
+            Loads++;
             var doomed = objects.Where(o => !o.transform.root.gameObject.kept).ToList();
             foreach (var c in doomed.Where(o => o.activeInHierarchy).SelectMany(o => o.components).ToList())
             {
