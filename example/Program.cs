@@ -167,17 +167,22 @@ public static class Program
             var chase = (cameras.altCam.activeSelf ? manager.altCam : manager.mainCam).smoothFollowSettings;
             var lights = car.GetComponent<PlayerCarLights>();
             float steering = car.transform.GetChild(5).localRotation.eulerAngles.z;
-            screen.Append("  car " + car.name + ": " + Paint(car) + "\n");
+            screen.Append("  car " + car.name + ": " + Paint(car, m => m.name) + "\n");
             screen.Append(string.Format(CultureInfo.InvariantCulture,
-                "  speed {0:0.0} m/s, camera {1}, chase distance {2:0.00} height {3:0.00}, steering {4:0}°, brake lights {5}, reverse lights {6}\n",
+                "  speed {0:0.0} m/s, camera {1}, chase distance {2:0.00} height {3:0.00}, steering {4:0}°, brake lights {5}, reverse lights {6}, time scale {7}, volume {8}\n",
                 car.GetComponent<VehicleController>().speed, string.Join(",", views.Where(v => v.Item2.activeSelf).Select(v => v.Item1)),
                 chase.distance, chase.height, steering > 180 ? steering - 360 : steering,
-                lights.brakeLights.Any(l => l.enabled) ? "on" : "off", lights.reverseLights.Any(l => l.enabled) ? "on" : "off"));
+                lights.brakeLights.Any(l => l.enabled) ? "on" : "off", lights.reverseLights.Any(l => l.enabled) ? "on" : "off", Time.timeScale, AudioListener.volume));
+            foreach (var traffic in Engine.Objects.Where(o => o.tag == "Traffic AI"))
+            {
+                screen.Append("  traffic " + traffic.GetComponent<TrafficCarMaterials>().carID + ": "
+                    + Paint(traffic, m => m.GetColor("_DiffuseColor").Equals(Color.white) ? m.name : m.GetColor("_DiffuseColor").ToString()) + "\n");
+            }
         }
         var model = Engine.Objects.FirstOrDefault(o => o.transform.parent == null && o.activeSelf && Scenes.CarIds.Contains(o.name));
         if (Engine.SceneName == "Menu2" && model != null)
         {
-            screen.Append("  car " + model.name + ": " + Paint(model) + "\n");
+            screen.Append("  car " + model.name + ": " + Paint(model, m => m.name) + "\n");
             screen.Append("  turntable " + GameObject.Find("Showroom").transform.eulerAngles.y.ToString("0", CultureInfo.InvariantCulture) + "°\n");
         }
         return screen.ToString();
@@ -222,12 +227,12 @@ public static class Program
     }
 
     /// <summary>The materials of the body and of the separately painted parts that carry paint.</summary>
-    static string Paint(GameObject car)
+    static string Paint(GameObject car, Func<Material, string> paint)
     {
         var parts = new[] { ("", car.transform.FindChild("Body")), ("parts/tail gate", car.transform.FindChild("parts").FindChild("tail gate")),
             ("tail gate", car.transform.FindChild("tail gate")), ("headlights", car.transform.FindChild("headlights")) };
         return string.Join(" | ", parts
-            .Select(p => (p.Item1, p.Item2.GetComponent<MeshRenderer>().sharedMaterials.Select(m => m.name).ToArray()))
+            .Select(p => (p.Item1, p.Item2.GetComponent<MeshRenderer>().sharedMaterials.Select(paint).ToArray()))
             .Where(p => p.Item1 == "" || p.Item2.Any(m => m != "Base"))
             .Select(p => (p.Item1 == "" ? "" : p.Item1 + ": ") + string.Join(" ", p.Item2)));
     }

@@ -125,7 +125,7 @@ public static class Scenes
         string[] setNames = { "WheelControls", "SensorControls", "ArrowControls" };
         for (int i = 0; i < 3; i++)
         {
-            var set = Make(setNames[i], sets).transform;
+            var set = Add<Image>(setNames[i], sets).transform;
             string abc = "abc".Substring(i, 1);
             Images(controls, HoldControl("Gas", set, controls.GasDown, controls.GasUp), "gas_" + abc + "Down", "gas_" + abc + "Up");
             Images(controls, HoldControl("Brake", set, controls.BrakeDown, controls.BrakeUp), "brake_" + abc + "Down", "brake_" + abc + "Up");
