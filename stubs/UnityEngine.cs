@@ -56,11 +56,6 @@ namespace UnityEngine
             }
             return copy;
         }
-
-        public override string ToString()
-        {
-            return name;
-        }
     }
 
     public sealed class GameObject : Object
@@ -764,7 +759,7 @@ namespace UnityEngine
             internal float repeat;
         }
 
-        public const float FrameTime = 0.02f;
+        const float FrameTime = 0.02f;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
         internal static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
@@ -897,7 +892,7 @@ namespace UnityEngine
             }
         }
 
-        public static void LogException(Exception e)
+        internal static void LogException(Exception e)
         {
             Debug.LogError(e.GetType().Name + ": " + e.Message);
         }
