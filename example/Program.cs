@@ -183,7 +183,8 @@ public static class Program
         if (Engine.SceneName == "Menu2" && model != null)
         {
             screen.Append("  car " + model.name + ": " + Paint(model, m => m.name) + "\n");
-            screen.Append("  turntable " + GameObject.Find("Showroom").transform.eulerAngles.y.ToString("0", CultureInfo.InvariantCulture) + "°\n");
+            screen.Append("  turntable " + GameObject.Find("Showroom").transform.eulerAngles.y.ToString("0", CultureInfo.InvariantCulture) + "°, volume "
+                + AudioListener.volume.ToString(CultureInfo.InvariantCulture) + "\n");
         }
         return screen.ToString();
     }

@@ -172,6 +172,7 @@ public class InGameMenu : MonoBehaviour
     public void MainMenuButton()
     {
         Time.timeScale = 1;
+        AudioListener.volume = 1;
         Application.LoadLevel("Menu2");
     }
 

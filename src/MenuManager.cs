@@ -118,8 +118,9 @@ public class MenuManager : MonoBehaviour {
 		touchPad = GameObject.Find("TouchPad");
 		settingsMenu = GameObject.Find("SettingsMenu");
 		mainMenu = GameObject.Find("Menu");
-		sensorImage.SetActive (false);
-		arrowImage.SetActive (false);
+		wheelImage.SetActive (ControlType == 0);
+		sensorImage.SetActive (ControlType == 1);
+		arrowImage.SetActive (ControlType == 2);
 	}
 
 	public void BackToMainMenu(){

@@ -186,7 +186,7 @@ public class GameTests : GameTest
         CrashAndFail();
         Tap("Menu");
         Assert.Equal("Menu2", Engine.SceneName);
-        Assert.Equal(1, Time.timeScale);
+        Assert.True(Time.timeScale == 1 && AudioListener.volume == 1);
     }
 
     [Fact]

@@ -134,6 +134,11 @@ public class LoadingAndMenuTests : GameTest
         Assert.True(Find("SensorControls") != null && Find("WheelControls") == null && Find("ArrowControls") == null);
         Do("tilt", "0.5");
         Assert.Equal(0.5f, CrossPlatformInputManager.GetAxis("Horizontal"));
+        Tap("Pause", "Menu", "Settings");
+        Assert.True(Find("Sensor") != null && Find("Wheel") == null);
+        Tap("ControlsRight");
+        Assert.Equal(2, MenuManager.ControlType);
+        Assert.True(Find("Arrows") != null && Find("Sensor") == null);
     }
 
     [Fact]
