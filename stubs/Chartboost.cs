@@ -1,5 +1,5 @@
-// A plain stand-in for the Chartboost SDK: More Apps is ready once cached and used up when shown;
-// a rewarded video, once shown, raises didCompleteRewardedVideo.
+// A plain stand-in for the Chartboost SDK: More Apps is ready once cached, and auto-caching keeps a
+// shown location ready; a rewarded video, once shown, raises didCompleteRewardedVideo.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -48,7 +48,6 @@ namespace ChartboostSDK
         public static void showMoreApps(CBLocation location)
         {
             Debug.Log("Chartboost: shows More Apps at " + location);
-            moreApps.Remove(location);
         }
 
         public static void showInterstitial(CBLocation location)

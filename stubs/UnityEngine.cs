@@ -1,7 +1,8 @@
 // A plain stand-in for the Unity engine: only the members that the game's scripts call, with the
-// behaviour that ../shared/DESIGN.md gives, plus a small host surface (Engine) through which the
-// example and the tests register scenes and resources, load scene 0, run frames and deliver
-// collisions. It is not Unity and draws nothing.
+// engine's frame order (Awake and OnEnable, FixedUpdate, Start, Update, coroutines, OnGUI, end of
+// frame), plus a small host surface (Engine) through which the example and the tests register
+// scenes and resources, load scene 0, run frames and deliver collisions. It is not Unity and
+// draws nothing.
 using System;
 using System.Collections;
 using System.Collections.Generic;

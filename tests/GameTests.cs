@@ -244,19 +244,12 @@ public class GameTests : GameTest
     [Fact]
     public void Job22_InGameMoreApps_ShowsWhileReadyAndShowsMoreApps()
     {
-        Tap("Play");
-        CrashAndFail();
-        Tap("MoreApps");
-        Assert.Equal(1, Logged("Chartboost: shows More Apps at Home Screen"));
-    }
-
-    [Fact]
-    public void Job22_InGameMoreApps_HiddenOnceUsedUp()
-    {
         Tap("MoreApps", "Play");
         CrashAndFail();
         Assert.NotNull(Find("Reset"));
-        Assert.Null(Find("MoreApps"));
+        Tap("MoreApps");
+        Assert.Equal(2, Logged("Chartboost: shows More Apps at Home Screen"));
+        Assert.NotNull(Find("MoreApps"));
     }
 
     [Fact]

@@ -168,7 +168,7 @@ public class LoadingAndMenuTests : GameTest
     }
 
     [Fact]
-    public void Job08_MenuAds_AFinishedVideoGives100CoinsAndMoreAppsIsUsedUp()
+    public void Job08_MenuAds_AFinishedVideoGives100CoinsAndMoreAppsStaysReady()
     {
         Tap("Video");
         Assert.Equal(400, PlayerPrefs.GetInt("Coin"));
@@ -176,7 +176,7 @@ public class LoadingAndMenuTests : GameTest
         Tap("MoreApps");
         Assert.Equal(1, Logged("Chartboost: shows More Apps at Home Screen"));
         Assert.Equal(1, Logged("Analytics: Chartboost / MoreApps / "));
-        Assert.Null(Find("MoreApps"));
+        Assert.NotNull(Find("MoreApps"));
         AdvertisementManager._instance.ShowChartboostVideo();
         Assert.Equal(500, PlayerPrefs.GetInt("Coin"));
         AdvertisementManager._instance.ShowChartboostInter();
