@@ -1,5 +1,4 @@
-// A plain stand-in for the local notifications plug-in: it keeps the pending notifications by id.
-using System.Collections.Generic;
+// A plain stand-in for the local notifications plug-in: each scheduled notification is logged.
 using UnityEngine;
 
 public static class LocalNotification
@@ -9,16 +8,12 @@ public static class LocalNotification
         Inexact
     }
 
-    internal static readonly Dictionary<int, string> pending = new Dictionary<int, string>();
-
     public static void SendNotification(int id, long delay, string title, string message, Color32 bgColor, bool sound, bool vibrate, bool lights, string bigIcon, NotificationExecuteMode executeMode)
     {
-        pending[id] = title + " / " + message;
-        Debug.Log("Notification " + id + " in " + delay + " s: " + pending[id]);
+        Debug.Log("Notification " + id + " in " + delay + " s: " + title + " / " + message);
     }
 
     public static void CancelNotification(int id)
     {
-        pending.Remove(id);
     }
 }

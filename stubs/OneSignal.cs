@@ -1,5 +1,4 @@
-// A plain stand-in for the OneSignal push plug-in: Init keeps the handler for received
-// notifications.
+// A plain stand-in for the OneSignal push plug-in: Init logs the start; no notification arrives.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -7,11 +6,8 @@ public class OneSignal
 {
     public delegate void NotificationReceived(string message, Dictionary<string, object> additionalData, bool isActive);
 
-    static NotificationReceived handler;
-
     public static void Init(string appId, string googleProjectNumber, NotificationReceived notificationHandler)
     {
-        handler = notificationHandler;
         Debug.Log("OneSignal: push notifications started for " + appId);
     }
 }

@@ -801,7 +801,6 @@ namespace UnityEngine
             Advertisements.Advertisement.result = Advertisements.ShowResult.Finished;
             ChartboostSDK.Chartboost.Reset();
             GoogleMobileAd.IsInterstitialReady = false;
-            LocalNotification.pending.Clear();
             UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.axes.Clear();
         }
 
