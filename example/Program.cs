@@ -154,7 +154,7 @@ public static class Program
             if (items.Count > 0)
             {
                 var group = root.GetComponent<CanvasGroup>();
-                string alpha = group != null && group.alpha < 0.995f ? " (alpha " + group.alpha.ToString("0.0") + ")" : "";
+                string alpha = group != null && group.alpha < 0.995f ? " (alpha " + group.alpha.ToString("0.0", CultureInfo.InvariantCulture) + ")" : "";
                 screen.Append("  " + root.name + alpha + ": " + string.Join(" ", items) + "\n");
             }
         }
