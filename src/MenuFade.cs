@@ -7,11 +7,11 @@ public class MenuFade : MonoBehaviour {
 	
 	
 	public void FadeOut(){
-		StartCoroutine(FadeOutEnum());
+		StartCoroutine("FadeOutEnum");
 	}
 	
 	IEnumerator FadeOutEnum(){
-		StopCoroutine(FadeInEnum());
+		StopCoroutine("FadeInEnum");
 
 		if(canvas.alpha > 0){
 			for (int i = 0; i < 10; i++) {
@@ -23,11 +23,11 @@ public class MenuFade : MonoBehaviour {
 	
 	
 	public void FadeIn(){
-		StartCoroutine(FadeInEnum());
+		StartCoroutine("FadeInEnum");
 	}
 	
 	IEnumerator FadeInEnum(){
-		StopCoroutine(FadeOutEnum());
+		StopCoroutine("FadeOutEnum");
 
 		if(canvas.alpha < 1){
 			for (int i = 0; i < 10; i++) {

@@ -19,6 +19,10 @@ public class PlayerCarLights : MonoBehaviour {
         InvokeRepeating("CheckIfBackwards", 0.7f, 0.7f);
     }
 
+    void OnDisable () {
+        CancelInvoke ();
+    }
+
     private void CheckIfBackwards()
     {
         if (transform.InverseTransformDirection(rb.velocity).z < 0)
@@ -41,15 +45,16 @@ public class PlayerCarLights : MonoBehaviour {
 
     public void BrakeLightsOff()
     {
-        StartCoroutine(BrakeLightsOffCoroutine());
+        StartCoroutine("BrakeLightsOffCoroutine");
     }
 
     public void ReverseLightsOff()
     {
-        StartCoroutine(ReverseLightsOffCoroutine());
+        StartCoroutine("ReverseLightsOffCoroutine");
     }
 
     public void BrakeLightsOn() {
+		StopCoroutine ("BrakeLightsOffCoroutine");
 		for (int i = 0; i < brakeLights.Length; i++) {
 			brakeLights [i].brightness = 10;
 			brakeLights [i].enabled = true;
@@ -57,6 +62,7 @@ public class PlayerCarLights : MonoBehaviour {
 	}
 
 	public void ReverseLightsOn() {
+		StopCoroutine ("ReverseLightsOffCoroutine");
 		for (int i = 0; i < reverseLights.Length; i++) {
 			reverseLights [i].brightness = 10;
 			reverseLights [i].enabled = true;

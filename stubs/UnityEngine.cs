@@ -188,15 +188,27 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            var c = new Coroutine { owner = this, routine = routine };
+            return StartCoroutine(routine, null);
+        }
+
+        // Only a coroutine started by its method's name can be stopped by that name.
+        public Coroutine StartCoroutine(string methodName)
+        {
+            var method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            return StartCoroutine((IEnumerator)method.Invoke(this, null), methodName);
+        }
+
+        Coroutine StartCoroutine(IEnumerator routine, string methodName)
+        {
+            var c = new Coroutine { owner = this, routine = routine, methodName = methodName };
             Engine.coroutines.Add(c);
             Engine.Step(c);
             return c;
         }
 
-        public void StopCoroutine(IEnumerator routine)
+        public void StopCoroutine(string methodName)
         {
-            Engine.coroutines.RemoveAll(c => c.routine == routine);
+            Engine.coroutines.RemoveAll(c => c.owner == this && c.methodName == methodName);
         }
     }
 
@@ -204,6 +216,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
+        internal string methodName;
         internal object wait;
         internal int frame;
     }
@@ -611,7 +624,15 @@ namespace UnityEngine
 
     public class CanvasGroup : Component
     {
-        public float alpha = 1;
+        float opacity = 1;
+
+        // Kept within 0 and 1, as the engine keeps it.
+        public float alpha
+        {
+            get { return opacity; }
+            set { opacity = Math.Clamp(value, 0f, 1f); }
+        }
+
         public bool interactable = true;
         public bool blocksRaycasts = true;
     }

@@ -113,6 +113,12 @@ public class GameTests : GameTest
         Assert.All(Lights.brakeLights, l => Assert.True(l.enabled));
         Engine.Frame();
         Assert.All(Lights.brakeLights, l => Assert.False(l.enabled));
+        Do("press", "Brake");
+        Do("release", "Brake");
+        Do("press", "Brake");
+        Engine.Run(0.5f);
+        Assert.All(Lights.brakeLights, l => Assert.True(l.enabled && l.brightness == 10));
+        Do("release", "Brake");
         Do("press", "Gas");
         Engine.Run(3);
         Assert.All(Lights.reverseLights, l => Assert.False(l.enabled));
