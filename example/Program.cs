@@ -166,13 +166,13 @@ public static class Program
             var views = new[] { ("main", cameras.mainCam), ("alt", cameras.altCam), ("driver", cameras.driverCam), ("hood", cameras.hoodCam), ("front", cameras.frontCam) };
             var chase = (cameras.altCam.activeSelf ? manager.altCam : manager.mainCam).smoothFollowSettings;
             var lights = car.GetComponent<PlayerCarLights>();
-            float steering = car.transform.GetChild(5).localRotation.eulerAngles.z;
+            Vector3 wheel = car.transform.GetChild(5).localRotation.eulerAngles;
             screen.Append("  car " + car.name + ": " + Paint(car, m => m.name) + "\n");
             screen.Append(string.Format(CultureInfo.InvariantCulture,
-                "  speed {0:0.0} m/s, camera {1}, chase distance {2:0.00} height {3:0.00}, steering {4:0}°, brake lights {5}, reverse lights {6}, time scale {7}, volume {8}\n",
+                "  speed {0:0.0} m/s, camera {1}, chase distance {2:0.00} height {3:0.00}, steering {4:0}° (wheel yaw {9:0}°), brake lights {5}, reverse lights {6}, time scale {7}, volume {8}\n",
                 car.GetComponent<VehicleController>().speed, string.Join(",", views.Where(v => v.Item2.activeSelf).Select(v => v.Item1)),
-                chase.distance, chase.height, steering > 180 ? steering - 360 : steering,
-                lights.brakeLights.Any(l => l.enabled) ? "on" : "off", lights.reverseLights.Any(l => l.enabled) ? "on" : "off", Time.timeScale, AudioListener.volume));
+                chase.distance, chase.height, wheel.z > 180 ? wheel.z - 360 : wheel.z,
+                lights.brakeLights.Any(l => l.enabled) ? "on" : "off", lights.reverseLights.Any(l => l.enabled) ? "on" : "off", Time.timeScale, AudioListener.volume, wheel.y));
             foreach (var traffic in Engine.Objects.Where(o => o.tag == "Traffic AI"))
             {
                 screen.Append("  traffic " + traffic.GetComponent<TrafficCarMaterials>().carID + ": "

@@ -8,7 +8,7 @@ public class PlayerWheelMeshRot : MonoBehaviour {
 
     void Awake () {
         wheelMesh = transform.GetChild(5);
-        tempRot = wheelMesh.eulerAngles;
+        tempRot = wheelMesh.localEulerAngles;
     }
 
     void FixedUpdate () {

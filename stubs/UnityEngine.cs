@@ -252,6 +252,8 @@ namespace UnityEngine
             set { rotation = Quaternion.Euler(value); }
         }
 
+        public Vector3 localEulerAngles => localRotation.eulerAngles;
+
         public void SetParent(Transform newParent)
         {
             var pos = position;

@@ -90,6 +90,7 @@ public class GameTests : GameTest
         Assert.Equal(-1, CrossPlatformInputManager.GetAxis("Horizontal"));
         Assert.Equal(1, Alpha("Left"));
         Assert.Equal(270, Car.transform.GetChild(5).localRotation.eulerAngles.z, 2);
+        Assert.Equal(0, Car.transform.GetChild(5).localRotation.eulerAngles.y, 2);
         Do("release", "Left");
         Assert.Equal(0.3f, Alpha("Left"));
         Do("press", "Right");
