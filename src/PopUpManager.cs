@@ -36,6 +36,10 @@ public class PopupManager : MonoBehaviour
         string url = "https://www.popup-host.example/games_settings/androidpopup/info.json";
         WWW w = new WWW(url);
         yield return w;
+        if (!string.IsNullOrEmpty(w.error))
+        {
+            yield break;
+        }
         string jsonText = w.text;
         // Replaces the defaults with the server values; only showPopup, imageUrl and linkUrl are
         // read from the JSON.
@@ -58,6 +62,10 @@ public class PopupManager : MonoBehaviour
         Texture2D downloadedImage = new Texture2D(512, 512, TextureFormat.DXT1, false);
         WWW w = new WWW(popup.imageUrl);
         yield return w;
+        if (!string.IsNullOrEmpty(w.error))
+        {
+            yield break;
+        }
         w.LoadImageIntoTexture(downloadedImage);
         image.sprite = Sprite.Create(downloadedImage, new Rect(0, 0, downloadedImage.width, downloadedImage.height), new Vector2(0.5f, 0.5f));
         // Visibility is applied again only after the sprite is set, so the popup never shows with

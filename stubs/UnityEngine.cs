@@ -728,8 +728,9 @@ namespace UnityEngine
                 {
                     return await http.GetByteArrayAsync(url);
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
+                    error = e.Message;
                     return new byte[0];
                 }
             });
@@ -737,6 +738,8 @@ namespace UnityEngine
 
         // The host waits for the download at the coroutine step that follows the yield.
         internal bool Finish() => download.Wait(TimeSpan.FromSeconds(15));
+
+        public string error { get; private set; }
 
         public string text => Encoding.UTF8.GetString(download.Result);
 
