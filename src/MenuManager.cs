@@ -155,11 +155,11 @@ public class MenuManager : MonoBehaviour {
 				GameManager.carID = carList[currentCar];
 			}
 			CheckIfCurrentCarPurchased();
-			PlayerCarMaterials.clr = 1;
-			UpdateColorSprite();
-			ChangeVisualMeshMaterial(PlayerCarMaterials.clr);
-			ChangeColor(1);
 		}
+		PlayerCarMaterials.clr = 1;
+		UpdateColorSprite();
+		ChangeVisualMeshMaterial(PlayerCarMaterials.clr);
+		ChangeColor(1);
 
 	}
 
@@ -234,11 +234,11 @@ public class MenuManager : MonoBehaviour {
 				GameManager.carID = carList[currentCar];
 			}
 			CheckIfCurrentCarPurchased();
-			PlayerCarMaterials.clr = 1;
-			UpdateColorSprite();
-			ChangeVisualMeshMaterial(PlayerCarMaterials.clr);
-			ChangeColor(1);
 		}
+		PlayerCarMaterials.clr = 1;
+		UpdateColorSprite();
+		ChangeVisualMeshMaterial(PlayerCarMaterials.clr);
+		ChangeColor(1);
 	}
 
 	public void PlayButton(){
