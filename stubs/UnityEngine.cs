@@ -194,8 +194,7 @@ namespace UnityEngine
         // Only a coroutine started by its method's name can be stopped by that name.
         public Coroutine StartCoroutine(string methodName)
         {
-            var method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            return StartCoroutine((IEnumerator)method.Invoke(this, null), methodName);
+            return StartCoroutine((IEnumerator)Engine.Method(this, methodName).Invoke(this, null), methodName);
         }
 
         Coroutine StartCoroutine(IEnumerator routine, string methodName)
@@ -1068,16 +1067,22 @@ namespace UnityEngine
             }
         }
 
-        static void Call(Component c, string message, params object[] args)
+        // A component's method by name, public or not, looked up once a type.
+        internal static MethodInfo Method(Component c, string message)
         {
             var key = (c.GetType(), message);
             if (!messages.TryGetValue(key, out MethodInfo m))
             {
                 m = messages[key] = c.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             }
+            return m;
+        }
+
+        static void Call(Component c, string message, params object[] args)
+        {
             try
             {
-                m?.Invoke(c, args);
+                Method(c, message)?.Invoke(c, args);
             }
             catch (TargetInvocationException e)
             {
