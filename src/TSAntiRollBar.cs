@@ -15,8 +15,8 @@ public class TSAntiRollBar : MonoBehaviour {
 	{
 
 		// Equal, opposite forces; compressions 0.3 and 0.1 give ±1200.
-		float num = (wheel1.compression - wheel2.compression) * coefficient;
-		wheel1.AntiRollBarForce = num;
-		wheel2.AntiRollBarForce = -num;
+		float antiRollForce = (wheel1.compression - wheel2.compression) * coefficient;
+		wheel1.AntiRollBarForce = antiRollForce;
+		wheel2.AntiRollBarForce = -antiRollForce;
 	}
 }
