@@ -321,8 +321,7 @@ public class TrafficCarMaterials : MonoBehaviour
         // Hue is unrestricted, saturation is 0.7–1 and value is 0.2–0.8, so colours are always
         // strongly tinted and never near white or black; alpha stays 1. Example: hue 0.5,
         // saturation 0.85, value 0.5 gives RGB (0.075, 0.5, 0.5), a mid teal.
-        Color col = Random.ColorHSV(0f, 1f, .7f, 1f, .2f, .8f);
-        return col;
+        return Random.ColorHSV(0f, 1f, .7f, 1f, .2f, .8f);
     }
 
 }
