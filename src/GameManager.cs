@@ -53,7 +53,7 @@ using EVP;
         
         void InstantiatePlayerCar(){  
             // The instance is stored in a static so shake scripts can find it in their own Awake.
-            playerCarGO = Instantiate(Resources.Load<GameObject>(carID),startPos.position,startPos.rotation) as GameObject;
+            playerCarGO = Instantiate(Resources.Load<GameObject>(carID),startPos.position,startPos.rotation);
             vehicleController = playerCarGO.GetComponent<VehicleController>();
             
             // The cameras are set up before the first camera is chosen.

@@ -63,7 +63,7 @@ public class MenuManager : MonoBehaviour {
 		for(int i = 0; i < carList.Length; i++){
 
 			carModels[i] = Instantiate(Resources.Load<GameObject>("Show/" + carList[i]),
-			                           new Vector3(0,0,0),Quaternion.Euler(new Vector3(0,180,0))) as GameObject;
+			                           new Vector3(0,0,0),Quaternion.Euler(new Vector3(0,180,0)));
 
 			carModels[i].SetActive(false);
 
